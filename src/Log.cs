@@ -1,0 +1,50 @@
+using System;
+using System.Text.Json.Serialization;
+using Lorneno.AppCenter.Infrastructure;
+
+namespace Lorneno.AppCenter.Domain.AppCenterLogs
+{
+    [JsonDerivedType(typeof(StartSessionLog))]
+    [JsonDerivedType(typeof(HandledErrorLog))]
+    [JsonDerivedType(typeof(ManagedErrorLog))]
+    [JsonDerivedType(typeof(EventLog))]
+    public abstract record Log(Device Device, string UserId)
+    {
+        /// <summary>
+        /// Set once per process, so every record carries the same launch time.
+        /// </summary>
+        private static readonly DateTime _appLaunchTime = DateTime.Now;
+
+        [JsonDateTimeFormat]
+        public DateTime AppLaunchTimeStamp => _appLaunchTime;
+
+        /// <summary>
+        /// Taken when the record is built, not when it is sent.
+        /// </summary>
+        [JsonDateTimeFormat]
+        public DateTime TimeStamp { get; } = DateTime.Now;
+
+        public Guid Id { get; } = Guid.NewGuid();
+
+        /// <summary>
+        /// Written out as the record's kind, since the derived types declare no discriminator.
+        /// </summary>
+        public abstract string Type { get; }
+    }
+
+    public record ManagedErrorLog(
+        Device Device,
+        string UserId,
+        AppCenterException Exception,
+        int ProcessId,
+        bool Fatal,
+        string ProcessName) : Log(Device, UserId)
+    {
+        public override string Type => "managedError";
+    }
+
+    public record StartSessionLog(Device Device, string UserId) : Log(Device, UserId)
+    {
+        public override string Type => "startSession";
+    }
+}
