@@ -47,4 +47,18 @@ namespace Lorneno.AppCenter.Domain.AppCenterLogs
     {
         public override string Type => "startSession";
     }
+
+    public record HandledErrorLog(Device Device, string UserId, AppCenterException Exception) : Log(Device, UserId)
+    {
+        public override string Type => "handledError";
+    }
+
+    public record EventLog(Device Device, string UserId, string Name) : Log(Device, UserId)
+    {
+        public override string Type => "event";
+    }
+
+    public record Device(string Model, string OsName, string OsVersion, string AppVersion);
+
+    public record AppCenterException(string Type, string Message, string StackTrace);
 }
