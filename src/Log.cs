@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Text.Json.Serialization;
 using Lorneno.AppCenter.Infrastructure;
 
@@ -13,7 +14,7 @@ namespace Lorneno.AppCenter.Domain.AppCenterLogs
         /// <summary>
         /// Set once per process, so every record carries the same launch time.
         /// </summary>
-        private static readonly DateTime _appLaunchTime = DateTime.Now;
+        private static readonly DateTime _appLaunchTime = Process.GetCurrentProcess().StartTime;
 
         [JsonDateTimeFormat]
         public DateTime AppLaunchTimeStamp => _appLaunchTime;

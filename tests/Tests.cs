@@ -14,6 +14,7 @@ public class LogTests
         var error = new AppCenterException("IOException", "disk full", "at Save()");
         Log[] logs = [new StartSessionLog(device, "u1"), new EventLog(device, "u1", "opened"),
             new HandledErrorLog(device, "u1", error), new ManagedErrorLog(device, "u1", error, 42, true, "app")];
+        Assert.IsFalse(logs[0].AppLaunchTimeStamp > logs[0].TimeStamp);
         var json = JsonSerializer.Serialize(logs, JsonSerializerOptions.Web);
         string[] expected = ["\"type\":\"startSession\"", "\"name\":\"opened\",\"type\":\"event\"",
             "\"at Save()\"},\"type\":\"handledError\"", "\"processId\":42,\"fatal\":true,\"processName\":\"app\",\"type\":\"managedError\"",
